@@ -3,6 +3,7 @@ using System.Linq;
 using Xunit;
 
 using AllMovies.Model;
+using AllMovies.View;
 
 public class AppTests
 {
@@ -25,5 +26,12 @@ public class AppTests
 	public void PickingASubItemListsItsMovies()
 	{
 		Assert.Equal("Amelie\nRan\nBack to the Future\nRan\nBack to the Future\nRan\n", Run("pick Countries 0\npick Year 33\npick Year -1\npick Genres 2\n"));
+	}
+
+	[Fact]
+	public void SearchingAfterATurnListsWhatTheSiteFinds()
+	{
+		Assert.Equal("Heat\n", Run("rotate\nsearch heat\nsearch nothing\n"));
+		Assert.Equal("nothing", Android.Host.Elements().OfType<SearchPage>().Single().SearchText);
 	}
 }

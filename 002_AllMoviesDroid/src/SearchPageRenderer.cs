@@ -9,6 +9,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using static Android.Support.V7.Widget.SearchView;
 
+[assembly: ExportRenderer(typeof(SearchPage), typeof(SearchPageRenderer))]
+
 namespace AllMovies.Droid
 {
     class SearchPageRenderer : PageRenderer
@@ -62,6 +64,7 @@ namespace AllMovies.Droid
 
         private void OnQueryTextChangeSearchView(object sender, QueryTextChangeEventArgs e)
         {
+            searchView_QueryTextChange(sender, e);
         }
 
         void AddSearchToToolBar()
