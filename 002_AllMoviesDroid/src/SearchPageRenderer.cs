@@ -52,7 +52,7 @@ namespace AllMovies.Droid
                 if (searchView != null)
                 {
                     searchView.QueryTextChange -= OnQueryTextChangeSearchView;
-                    searchView.QueryTextChange -= OnQueryTextChangeSearchView;
+                    searchView.QueryTextSubmit -= searchView_QueryTextSubmit;
                 }
                 toolbar?.Menu?.RemoveItem(2131689472);
                 base.Dispose(disposing);
