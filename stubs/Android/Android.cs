@@ -1,4 +1,4 @@
-// Stand-in for what 002_AllMoviesDroid calls of Android, its support library and Xamarin.Forms' Android
+// Stand-in for what AllMoviesDroid calls of Android, its support library and Xamarin.Forms' Android
 // platform, and for the phone (Host), which runs the app a gesture a line.
 using System;
 using System.Collections.Generic;
