@@ -15,12 +15,10 @@ namespace AllMovies.Model
 				_Name = value;
 				switch (_Name){
 					case "Genres":
-						var html = System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(GetSubItemIndex.GenreIndexHTML));
-						SetSubItems(html);
+						SetSubItems(Encoding.ASCII.GetString(Convert.FromBase64String(GetSubItemIndex.GenreIndexHTML)));
 						break;
 					case "Countries":
-						var html1 = System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(GetSubItemIndex.ContriesHTML));
-						SetSubItems(html1);
+						SetSubItems(Encoding.ASCII.GetString(Convert.FromBase64String(GetSubItemIndex.ContriesHTML)));
 						break;
 					case "Year":
 					{
@@ -43,12 +41,12 @@ namespace AllMovies.Model
 			}
 		}
 		void SetSubItems(string html){
-			var x2 = new HtmlAgilityPack.HtmlDocument();
+			var document = new HtmlAgilityPack.HtmlDocument();
 
-			x2.LoadHtml(html);
-			var x3 = x2.DocumentNode.Descendants("a").Where(anode => anode.Attributes["class"]?.Value == "btn btn-successful" && anode.Attributes.Contains("title") && anode.Attributes.Contains("href"));
+			document.LoadHtml(html);
+			var links = document.DocumentNode.Descendants("a").Where(anode => anode.Attributes["class"]?.Value == "btn btn-successful" && anode.Attributes.Contains("title") && anode.Attributes.Contains("href"));
 
-			foreach (var item in x3)
+			foreach (var item in links)
 			{
 				var name = item.Attributes["title"].Value;
 				var link = item.Attributes["href"].Value;
@@ -65,10 +63,10 @@ namespace AllMovies.Model
 
 	public class SearchTypeMenuItem
 	{
-		public MasterPageItem mpi { get; set; }
-		public SearchTypeMenuItem(MasterPageItem mpi)
+		public MasterPageItem Parent { get; set; }
+		public SearchTypeMenuItem(MasterPageItem parent)
 		{
-			this.mpi = mpi;
+			Parent = parent;
 		}
 		public string Name { get; set; }
 		public string Link { get; set; }

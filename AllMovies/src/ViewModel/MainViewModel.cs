@@ -29,7 +29,7 @@ namespace AllMovies.ViewModel
 			html.LoadHtml(await (await _Client.GetAsync(item.Link)).Content.ReadAsStringAsync());
 			Movies.Clear();
 			foreach (var anode in html.DocumentNode.Descendants("a").Where(anode => anode.HasClass("ml-mask")))
-				Movies.Add(new SearchTypeMenuItem(item.mpi) { Name = anode.Attributes["title"].Value, Link = anode.Attributes["href"].Value });
+				Movies.Add(new SearchTypeMenuItem(item.Parent) { Name = anode.Attributes["title"].Value, Link = anode.Attributes["href"].Value });
 		}
 	}
 }
