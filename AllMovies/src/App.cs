@@ -14,7 +14,7 @@ namespace AllMovies
 			Resources["MainPageViewModel"] = mvvm;
 			var menu = new ListView { ItemTemplate = new DataTemplate(typeof(SearchBySubTypeMenuItemTemplate)) };
 			menu.SetBinding(ListView.ItemsSourceProperty, "MenuItems");
-			menu.SetBinding(ListView.SelectedItemProperty, "MenuItemSelectedIndex", BindingMode.TwoWay);
+			menu.SetBinding(ListView.SelectedItemProperty, "SelectedMenuItem", BindingMode.TwoWay);
 			MainPage = new FlyoutPage
 			{
 				BindingContext = mvvm,

@@ -12,11 +12,11 @@ namespace AllMovies.ViewModel
 	{
 		static readonly HttpClient _Client = new HttpClient();
 
-		object _MenuItemSelectedIndex;
-		public object MenuItemSelectedIndex
+		object _SelectedMenuItem;
+		public object SelectedMenuItem
 		{
-			get{ return _MenuItemSelectedIndex; }
-			set{ _MenuItemSelectedIndex = value; OnPropertyChanged(); }
+			get{ return _SelectedMenuItem; }
+			set{ _SelectedMenuItem = value; OnPropertyChanged(); }
 		}
 
 		public MasterPageItem[] MenuItems { get; } = new[] { "Genres", "Countries", "Year" }.Select(name => new MasterPageItem { Name = name }).ToArray();

@@ -28,7 +28,7 @@ namespace AllMovies.View.Templates
 			{
 				// Clears the menu selection before searching; the sub-category is chosen in the
 				// picker, not as a menu row.
-				mvvm.MenuItemSelectedIndex = null;
+				mvvm.SelectedMenuItem = null;
 				await mvvm.SearchByMenuItem(item);
 			}
 		}
