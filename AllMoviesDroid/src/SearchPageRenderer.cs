@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Android.Content;
-using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 using AllMovies.Droid;
 using AllMovies.View;
@@ -71,8 +70,6 @@ namespace AllMovies.Droid
         {
             var currentContext = Context as MainActivity;
             toolbar = currentContext.FindViewById<Toolbar>(Resource.Id.toolbar);
-            var appCompatActivity = (AppCompatActivity)currentContext;
-            var abr = appCompatActivity.SupportActionBar;
             // Without the toolbar from MainActivity the search box is left unconfigured.
             if (toolbar != null)
             {
@@ -104,10 +101,10 @@ namespace AllMovies.Droid
             // Marking the event handled keeps the SearchView from running its own default submit
             // behavior.
             e.Handled = true;
-            var model = (Element as SearchPage);
-            model.SearchSubmited(e.Query);
+            var page = Element as SearchPage;
+            page.SearchSubmited(e.Query);
             // The command is optional, so it is skipped when the page has none bound.
-            model.SearchCommand?.Execute(e.Query);
+            page.SearchCommand?.Execute(e.Query);
         }
 
         void searchView_QueryTextChange(object sender, QueryTextChangeEventArgs e)

@@ -147,7 +147,7 @@ namespace Android.Views { public interface IMenu { void RemoveItem(int id); } }
 
 namespace Android.Support.V7.App
 {
-	public class AppCompatActivity : Android.App.Activity { public object SupportActionBar { get; } }
+	public class AppCompatActivity : Android.App.Activity { }
 }
 
 namespace Android.Support.V7.Widget
