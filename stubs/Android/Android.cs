@@ -90,7 +90,7 @@ namespace Xamarin.Forms
 
 namespace Xamarin.Forms.Platform.Android
 {
-	public class FormsAppCompatActivity : global::Android.Support.V7.App.AppCompatActivity
+	public class FormsAppCompatActivity : global::Android.App.Activity
 	{
 		public static int ToolbarResource { get; set; }
 
@@ -144,11 +144,6 @@ namespace Android.Text { public enum InputTypes { Null } }
 namespace Android.Views.InputMethods { public enum ImeAction { Search = 3 } }
 
 namespace Android.Views { public interface IMenu { void RemoveItem(int id); } }
-
-namespace Android.Support.V7.App
-{
-	public class AppCompatActivity : Android.App.Activity { }
-}
 
 namespace Android.Support.V7.Widget
 {
